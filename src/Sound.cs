@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.Audio;
+
+[System.Serializable]
+public class Sound
+{
+    public string name;
+    public AudioClip clip;
+    
+    public float volume;
+    public float pitch;
+    public bool loop;
+
+    public AudioSource source;
+}
