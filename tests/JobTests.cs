@@ -170,8 +170,15 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void BackButtonOnAndroidShowsTheMainMenu()
+    public void MainMenuButtonOrBackButtonOnAndroidShowsTheMainMenu()
     {
+        Touch(game.LevelSelecterTarget.transform.position);
+        Wait(0.1f);
+        game.MainMenuButton();
+        Wait(Scene.FrameSeconds);
+        Assert.True(game.PlayScroll.activeSelf && MenuDown);
+        Assert.False(game.LevelSelectUI.activeSelf);
+
         StartMatch();
         Application.platform = RuntimePlatform.LinuxPlayer;
         Engine.QueueKey(KeyCode.Escape);

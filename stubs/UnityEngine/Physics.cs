@@ -72,11 +72,13 @@ namespace UnityEngine
                 && Math.Abs(d.z) < (a.size.z + b.size.z) / 2;
         }
 
-        // new contacts are reported first, then the bodies move
+        // new contacts are reported first, then the bodies move. Nothing pushes a body out of another, so a contact
+        // is kept while either collider is switched off, and is not reported again when it is back on.
         internal static void Step(float seconds)
         {
             List<BoxCollider> colliders = Colliders();
-            HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
+            HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>(touching.Where(p =>
+                p.Item1 != null && p.Item2 != null && !(colliders.Contains(p.Item1) && colliders.Contains(p.Item2))));
             List<(BoxCollider, BoxCollider)> entered = new List<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
