@@ -84,14 +84,6 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
+        public static Color yellow => new Color { r = 1, g = 0.92f, b = 0.016f, a = 1 };
     }
 }
