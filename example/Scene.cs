@@ -75,6 +75,7 @@ public class Scene
         GameObject bullseye = Make("Bullseye", new Vector3(0, 0, -0.5f), targetPrefab);
         bullseye.tag = "5pointer";
         bullseye.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.2f);
+        // its own body, so that a kunai meets the bullseye and not the target that carries it
         bullseye.AddComponent<Rigidbody>().isKinematic = true;
         Make("5points", Vector3.zero, bullseye).AddComponent<MeshRenderer>().enabled = false;
         applePrefab = Prefab("Apple", "Apple", new Vector3(0.6f, 0.6f, 0.6f));
@@ -165,7 +166,7 @@ public class Scene
         return g;
     }
 
-    // a prefab is kept out of the scene: inactive, far away
+    // a prefab is kept out of the scene: inactive, far away; it has a box and a body unless its size is zero
     static GameObject Prefab(string name, string tag, Vector3 size)
     {
         GameObject g = Make(name, new Vector3(0, -1000, 0));
