@@ -110,9 +110,9 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public enum RuntimePlatform { LinuxPlayer, Android }
 
