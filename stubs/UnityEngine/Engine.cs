@@ -68,8 +68,7 @@ namespace UnityEngine
             Input.keys.Clear();
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         internal static void Send(MonoBehaviour b, string message, params object[] args)
         {

@@ -51,8 +51,7 @@ namespace UnityEngine
         public static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
         internal static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-        static List<BoxCollider> Colliders() => Engine.objects.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c.enabled).ToList();
+        static List<BoxCollider> Colliders() => Object.FindObjectsOfType<BoxCollider>().Where(c => c.enabled).ToList();
 
         // the body a collider moves with: a Rigidbody on its object or the nearest parent
         static Rigidbody Body(Collider c)
@@ -97,8 +96,7 @@ namespace UnityEngine
                 Enter(b, a);
             }
 
-            foreach (Rigidbody rb in Engine.objects.Where(g => g.activeInHierarchy)
-                         .SelectMany(g => g.components.OfType<Rigidbody>()).Where(r => !r.isKinematic).ToList())
+            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>().Where(r => !r.isKinematic))
             {
                 rb.velocity = rb.velocity + gravity * seconds;
                 rb.transform.position = rb.transform.position + rb.velocity * seconds;
