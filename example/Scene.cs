@@ -116,10 +116,11 @@ public class Scene
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
         KunaiThrow thrower = camera.AddComponent<KunaiThrow>();
-        thrower.kunaiThrowPoint = Make("KunaiThrowPoint", new Vector3(0, -4, -9), camera);
+        thrower.kunaiThrowPoint = Make("KunaiThrowPoint", new Vector3(0, -4, 1), camera);
         thrower.selectedKunai = Prefab("Kunai", "Kunai", new Vector3(0.2f, 0.2f, 0.2f));
         thrower.selectedKunai.AddComponent<KunaiController>();
-        thrower.speed = 1;
+        // a force over one step: the kunai flies at 100 units a second
+        thrower.speed = 5000;
 
         // the levels, with the unlock scrolls on the level-select UI
         levelManager = Make("LevelManager", Vector3.zero).AddComponent<LevelManagerScript>();

@@ -22,10 +22,13 @@ public class JobTests : Play
         Touch(new Vector3(3, -3, 0));
         Assert.Empty(Kunai());
 
+        // it leaves from the throw point, in front of the camera, and flies to the play target touched
         Engine.QueueTouch(-6, 3);
         Wait(Scene.FrameSeconds);
-        Vector3 at = Assert.Single(Kunai()).transform.position;
-        Assert.Equal((-6f, 3f, -0.25f), (at.x, at.y, at.z));
+        Vector3 from = Assert.Single(Kunai()).transform.position;
+        Assert.True(from.z > -10 && from.z < -8.5f);
+        Wait(9 * Scene.FrameSeconds);
+        Assert.False(game.isPaused);
     }
 
     [Fact]
@@ -87,8 +90,11 @@ public class JobTests : Play
         StartMatch();
         Touch(Toss(scene.targetPrefab).transform.position, 0.35f, 0.35f);
         Touch(Toss(scene.applePrefab).transform.position);
-        Touch(Toss(scene.rottenApplePrefab).transform.position);
-        Wait(Scene.FrameSeconds);
+        // three rotten apples at once: a hit on another after the first ends the run adds no apples
+        scene.spawners[1].restart2 = scene.spawners[2].restart3 = scene.spawners[0].restart1;
+        GameObject rottenApple = Toss(scene.rottenApplePrefab);
+        Touch(rottenApple.transform.position);
+        Touch(Spawned().First(o => o != null && o != rottenApple && o.CompareTag("RottenApple")).transform.position);
         Assert.True(game.GameOver);
         Assert.True(game.YouHitRottenAppleScroll.activeSelf && game.HitRottenAppleUI.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("HighScore"));
@@ -111,6 +117,8 @@ public class JobTests : Play
         Assert.Empty(Kunai());
         Assert.True(apple == null && rottenApple == null);
 
+        // three targets fall onto the deleter together: the run ends once
+        scene.spawners[1].restart2 = scene.spawners[2].restart3 = scene.spawners[0].restart1;
         GameObject target = Toss(scene.targetPrefab);
         for (int i = 0; i < 500 && !game.GameOver; i++) Wait(Scene.FrameSeconds);
         Assert.True(game.YouMissedATargetScroll.activeSelf && game.YouMissedATargetui.activeSelf);

@@ -20,6 +20,15 @@ namespace UnityEngine
 
         internal float this[int i] => i == 0 ? x : i == 1 ? y : z;
 
+        public Vector3 normalized
+        {
+            get
+            {
+                float length = (float)Math.Sqrt(x * x + y * y + z * z);
+                return length > 1e-5f ? this * (1 / length) : zero;
+            }
+        }
+
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);

@@ -1,5 +1,5 @@
 // Stand-in for Unity: plain physics, no real simulation. Boxes aligned with the axes are the one shape;
-// bodies fall with gravity and move by their velocity, and nothing pushes back.
+// bodies fall with gravity and move by their velocity, and stop where they meet a collider.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -99,7 +99,29 @@ namespace UnityEngine
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>().Where(r => !r.isKinematic))
             {
                 rb.velocity = rb.velocity + gravity * seconds;
-                rb.transform.position = rb.transform.position + rb.velocity * seconds;
+                Vector3 step = rb.velocity * seconds;
+                // the one push back: a body stops where it meets a collider on its way, and the contact is reported
+                float at = 1;
+                (BoxCollider, BoxCollider) met = (null, null);
+                foreach (BoxCollider a in colliders.Where(c => Body(c) == rb))
+                    foreach (BoxCollider b in colliders.Where(c => Body(c) != rb && !Overlap(a, c)
+                        && !touching.Contains((a, c)) && !touching.Contains((c, a))))
+                    {
+                        Vector3 reach = (a.size + b.size) * 0.5f;
+                        Ray path = new Ray(a.transform.position - b.transform.position, step);
+                        if (Enters(path, reach * -1, reach, out float t) && t > 0 && t < at)
+                        {
+                            at = t;
+                            met = (a, b);
+                        }
+                    }
+                rb.transform.position = rb.transform.position + step * at;
+                if (met.Item1 == null) continue;
+                rb.velocity = Vector3.zero;
+                touching.Add(met);
+                touching.Add((met.Item2, met.Item1));
+                Enter(met.Item1, met.Item2);
+                Enter(met.Item2, met.Item1);
             }
         }
 

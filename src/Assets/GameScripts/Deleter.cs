@@ -26,6 +26,8 @@ public class Deleter : MonoBehaviour
             //gamemanager variables are found
             Destroy(other.gameObject);
             GameManager gameManager = gamemanager.GetComponent<GameManager>();
+            //a run that is already over is not ended again, so its apples are added once
+            if (gameManager.GameOver) return;
             gameManager.GameOver = true;
             gameManager.MissedATargetUI();
         }
@@ -35,6 +37,7 @@ public class Deleter : MonoBehaviour
             //gamemanager variables are found
             Destroy(other.gameObject);
             GameManager gameManager = gamemanager.GetComponent<GameManager>();
+            if (gameManager.GameOver) return;
             gameManager.GameOver = true;
             gameManager.MissedATargetUI();
         }
@@ -44,6 +47,7 @@ public class Deleter : MonoBehaviour
             //gamemanager variables are found
             Destroy(other.gameObject);
             GameManager gameManager = gamemanager.GetComponent<GameManager>();
+            if (gameManager.GameOver) return;
             gameManager.GameOver = true;
             gameManager.MissedATargetUI();
         }
@@ -53,6 +57,7 @@ public class Deleter : MonoBehaviour
             //gamemanager variables are found
             Destroy(other.gameObject);
             GameManager gameManager = gamemanager.GetComponent<GameManager>();
+            if (gameManager.GameOver) return;
             gameManager.GameOver = true;
             gameManager.MissedATargetUI();
         }

@@ -134,8 +134,11 @@ public class KunaiController : MonoBehaviour
             
             //finds gameobject with tag and refrences the gameovaer variable and makes the game over the rotten apple UI appears points are then stored and lost
             GameManager gManager = gamemanager.GetComponent<GameManager>();
-            gManager.GameOver = true;
-            gManager.YouHitARottenApple();
+            if (!gManager.GameOver)
+            {
+                gManager.GameOver = true;
+                gManager.YouHitARottenApple();
+            }
             
             FindObjectOfType<AudioManager>().Play("HitApple");
         }

@@ -41,9 +41,9 @@ public class KunaiThrow : MonoBehaviour
                         selectedKunai.transform.rotation);
                     
                     //makes the kunai have a force pushing it at a linear speed vector towards the position the player presses
-                    newKunai.transform.position = Vector3.Lerp(kunaiThrowPoint.transform.position, hit.point, speed);
+                    newKunai.transform.position = Vector3.Lerp(kunaiThrowPoint.transform.position, hit.point, Time.deltaTime);
                     Rigidbody rb = newKunai.GetComponent<Rigidbody>();
-                    rb.AddForce(transform.forward * speed);
+                    rb.AddForce((hit.point - newKunai.transform.position).normalized * speed);
                 }
             }
         }
