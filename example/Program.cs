@@ -30,7 +30,7 @@ bool Run(string[] w)
     {
         case "touch" when w.Length == 3 && Number(w[1], out float x) && Number(w[2], out float y):
             Engine.QueueTouch(x, y);
-            Frames(10); // the throw, then the kunai flies and lands
+            Frames(Scene.TouchFrames);
             return true;
         case "wait" when w.Length == 2 && Number(w[1], out float seconds) && seconds >= 0:
             Frames((int)Math.Round(seconds / Scene.FrameSeconds));

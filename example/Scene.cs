@@ -7,6 +7,8 @@ using UnityEngine.UI;
 public class Scene
 {
     public const float FrameSeconds = 0.02f;
+    // the frames that a touch runs: the throw, then the kunai flies and lands
+    public const int TouchFrames = 10;
 
     public readonly GameManager gameManager;
     public readonly AudioManager audioManager;

@@ -27,7 +27,7 @@ public class JobTests : Play
         Wait(Scene.FrameSeconds);
         Vector3 from = Assert.Single(Kunai()).transform.position;
         Assert.True(from.z > -10 && from.z < -8.5f);
-        Wait(9 * Scene.FrameSeconds);
+        Wait((Scene.TouchFrames - 1) * Scene.FrameSeconds);
         Assert.False(game.isPaused);
     }
 

@@ -32,7 +32,7 @@ public abstract class Play
     protected static void Touch(Vector3 at, float dx = 0, float dy = 0)
     {
         Engine.QueueTouch(at.x + dx, at.y + dy);
-        Wait(10 * Scene.FrameSeconds);
+        Wait(Scene.TouchFrames * Scene.FrameSeconds);
     }
 
     protected static IEnumerable<GameObject> Kunai() => Engine.Objects.Where(o => o.activeInHierarchy && o.CompareTag("Kunai"));
