@@ -75,36 +75,36 @@ public class GameManager : MonoBehaviour
             PlayerHighScore.text = "HighScore " + PlayerPrefs.GetInt("HighScore");
             
             //transfer phase to other targetspawners when wave 1 timer expires
-            TargetSpawner Waveone1 = Wave2Spawners1.gameObject.GetComponent<TargetSpawner>();
-            TargetSpawner Waveone2 = Wave2Spawners2.gameObject.GetComponent<TargetSpawner>();
-            TargetSpawner Waveone3 = Wave2Spawners3.gameObject.GetComponent<TargetSpawner>();
-            TargetSpawner Waveone4 = Wave2Spawners4.gameObject.GetComponent<TargetSpawner>();
-            TargetSpawner Waveone5 = Wave2Spawners5.gameObject.GetComponent<TargetSpawner>();
+            TargetSpawner spawner1 = Wave2Spawners1.gameObject.GetComponent<TargetSpawner>();
+            TargetSpawner spawner2 = Wave2Spawners2.gameObject.GetComponent<TargetSpawner>();
+            TargetSpawner spawner3 = Wave2Spawners3.gameObject.GetComponent<TargetSpawner>();
+            TargetSpawner spawner4 = Wave2Spawners4.gameObject.GetComponent<TargetSpawner>();
+            TargetSpawner spawner5 = Wave2Spawners5.gameObject.GetComponent<TargetSpawner>();
     
-            if (Waveone1.gameTimer >= 50)
+            if (spawner1.gameTimer >= 50)
             {
-                Waveone1.phase2 = true;
+                spawner1.phase2 = true;
             }
             
-            if (Waveone2.gameTimer >= 50)
+            if (spawner2.gameTimer >= 50)
             {
-                Waveone2.phase2 = true;
+                spawner2.phase2 = true;
             }
             
             
-            if (Waveone3.gameTimer >= 50)
+            if (spawner3.gameTimer >= 50)
             {
-                Waveone3.phase2 = true;
+                spawner3.phase2 = true;
             }
             
-            if (Waveone4.gameTimer >= 50)
+            if (spawner4.gameTimer >= 50)
             {
-                Waveone4.phase2 = true;
+                spawner4.phase2 = true;
             }
             
-            if (Waveone5.gameTimer >= 50)
+            if (spawner5.gameTimer >= 50)
             {
-                Waveone5.phase2 = true;
+                spawner5.phase2 = true;
             }
             
             
@@ -212,17 +212,17 @@ public class GameManager : MonoBehaviour
     // sets the gameover Menu
     void GameOverMenu()
     {
-        TargetSpawner Waveone1 = Wave2Spawners1.gameObject.GetComponent<TargetSpawner>();
-        TargetSpawner Waveone2 = Wave2Spawners2.gameObject.GetComponent<TargetSpawner>();
-        TargetSpawner Waveone3 = Wave2Spawners3.gameObject.GetComponent<TargetSpawner>();
-        TargetSpawner Waveone4 = Wave2Spawners4.gameObject.GetComponent<TargetSpawner>();
-        TargetSpawner Waveone5 = Wave2Spawners5.gameObject.GetComponent<TargetSpawner>();
+        TargetSpawner spawner1 = Wave2Spawners1.gameObject.GetComponent<TargetSpawner>();
+        TargetSpawner spawner2 = Wave2Spawners2.gameObject.GetComponent<TargetSpawner>();
+        TargetSpawner spawner3 = Wave2Spawners3.gameObject.GetComponent<TargetSpawner>();
+        TargetSpawner spawner4 = Wave2Spawners4.gameObject.GetComponent<TargetSpawner>();
+        TargetSpawner spawner5 = Wave2Spawners5.gameObject.GetComponent<TargetSpawner>();
 
-        Waveone2.phase2 = false;
-        Waveone3.phase2 = false;
-        Waveone4.phase2 = false;
-        Waveone5.phase2 = false;
-        Waveone1.phase2 = false;
+        spawner2.phase2 = false;
+        spawner3.phase2 = false;
+        spawner4.phase2 = false;
+        spawner5.phase2 = false;
+        spawner1.phase2 = false;
 
         Deleter1.gameObject.SetActive(true);
         Deleter2.gameObject.SetActive(true);
