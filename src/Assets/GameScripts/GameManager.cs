@@ -159,11 +159,11 @@ public class GameManager : MonoBehaviour
         GameMainMenu();
         MenuDrops();
         credit.SetActive(false);
-        GameObject backredit = credit.transform.Find("Back").gameObject;
-        backredit.SetActive(false);
+        GameObject creditBack = credit.transform.Find("Back").gameObject;
+        creditBack.SetActive(false);
         creditButton.SetActive(true);
         GameObject backCredit = creditButton.transform.Find("Back").gameObject;
-        backredit.SetActive(false);
+        backCredit.SetActive(false);
     }
     
     //makes the bamboo menu drop
@@ -177,8 +177,8 @@ public class GameManager : MonoBehaviour
     public void ShowCredits()
     {
         credit.SetActive(true);
-        GameObject backredit = credit.transform.Find("Back").gameObject;
-        backredit.SetActive(true);
+        GameObject creditBack = credit.transform.Find("Back").gameObject;
+        creditBack.SetActive(true);
         Deleter1.gameObject.SetActive(false);
         Deleter2.gameObject.SetActive(false);
         resumeButton.gameObject.SetActive(false);
