@@ -187,8 +187,8 @@ public class KunaiController : MonoBehaviour
             Destroy(gameObject, 8);
             
             //gets the ad manager and shows the ad
-            ADManager aDmanGameManager = gamemanager.GetComponent<ADManager>();
-            aDmanGameManager.ShowAd();
+            ADManager adManager = gamemanager.GetComponent<ADManager>();
+            adManager.ShowAd();
 
         }
     }
