@@ -55,11 +55,11 @@ public class TargetSpawner : MonoBehaviour
         }
         if (g.isPaused)
         {
-            foreach (Rigidbody h in spawnedTargetsrigidbody)
+            foreach (Rigidbody rb in spawnedTargetsrigidbody)
             {
-                if (h != null)
+                if (rb != null)
                 {
-                    h.isKinematic = true;
+                    rb.isKinematic = true;
                 }
 
             }
@@ -67,11 +67,11 @@ public class TargetSpawner : MonoBehaviour
         }
         else
         {
-            foreach (Rigidbody h in spawnedTargetsrigidbody)
+            foreach (Rigidbody rb in spawnedTargetsrigidbody)
             {
-                if (h != null)
+                if (rb != null)
                 {
-                    h.isKinematic = false;
+                    rb.isKinematic = false;
                 }
 
             }
@@ -131,10 +131,10 @@ public class TargetSpawner : MonoBehaviour
         if (restart1 <= 0)
         {
            GameObject g = Instantiate(targets[UnityEngine.Random.Range(0, targets.Length)], transform.position, transform.rotation);
-           Rigidbody h = g.GetComponent<Rigidbody>();
-            h.AddForce(transform.up * JumpAmount);
+           Rigidbody rb = g.GetComponent<Rigidbody>();
+            rb.AddForce(transform.up * JumpAmount);
             restart1 = newTime;
-            spawnedTargetsrigidbody.Add(h);
+            spawnedTargetsrigidbody.Add(rb);
             spawnedTargetGameobject.Add(g);
             
             
@@ -147,10 +147,10 @@ public class TargetSpawner : MonoBehaviour
         if (restart2 <= 0)
         {
             GameObject g = Instantiate(targets[UnityEngine.Random.Range(0, targets.Length)], transform.position, transform.rotation);
-            Rigidbody h = g.GetComponent<Rigidbody>();
-            h.AddForce(transform.up * JumpAmount);
+            Rigidbody rb = g.GetComponent<Rigidbody>();
+            rb.AddForce(transform.up * JumpAmount);
             restart2 = newTime;
-            spawnedTargetsrigidbody.Add(h);
+            spawnedTargetsrigidbody.Add(rb);
             spawnedTargetGameobject.Add(g);
         }
         
@@ -162,10 +162,10 @@ public class TargetSpawner : MonoBehaviour
         if (restart3 <= 0)
         {
             GameObject g = Instantiate(targets[UnityEngine.Random.Range(0, targets.Length)], transform.position, transform.rotation);
-            Rigidbody h = g.GetComponent<Rigidbody>();
-            h.AddForce(transform.up * JumpAmount);
+            Rigidbody rb = g.GetComponent<Rigidbody>();
+            rb.AddForce(transform.up * JumpAmount);
             restart3 = newTime;
-            spawnedTargetsrigidbody.Add(h);
+            spawnedTargetsrigidbody.Add(rb);
             spawnedTargetGameobject.Add(g);
         }
         
